@@ -51,7 +51,11 @@ public class TilePlacer : MonoBehaviour {
 	}
 
 	void FinalizeCurrent() {
-
+		//place the previewed tile as an object of its own, then start over at one cell
+		GameObject tile = new GameObject( "Tile" );
+		tile.AddComponent<MeshFilter>().mesh = generator.GetComponent<MeshFilter>().mesh;
+		tile.AddComponent<Renderer>().material = currentMaterial;
+		currentSize = new Vector2( 1, 1 );
 	}
 
 	public void MouseClicked() {
