@@ -6,39 +6,39 @@ using UnityEngine.UI;
 /// One book cell in the books grid. Highlighting it loads the book's pages, submitting opens it.
 /// </summary>
 public class BookEntryUI : MonoBehaviour, ISelectHandler, ISubmitHandler {
-    public Text title;
+	public Text title;
 
-    private Toggle toggle;
+	private Toggle toggle;
 
-    private BookUI bookGridParent;
-    private Book book;
+	private BookUI bookGridParent;
+	private Book book;
 
-    void Awake() {
-        toggle = GetComponent<Toggle>();
-    }
+	void Awake() {
+		toggle = GetComponent<Toggle>();
+	}
 
-    public void SetData(Book book, BookUI parent, ToggleGroup tg) {
-        this.book = book;
-        bookGridParent = parent;
-        toggle.group = tg;
-        title.text = book.name;
-    }
+	public void SetData(Book book, BookUI parent, ToggleGroup tg) {
+		this.book = book;
+		bookGridParent = parent;
+		toggle.group = tg;
+		title.text = book.name;
+	}
 
-    public Book GetBook() {
-        return book;
-    }
+	public Book GetBook() {
+		return book;
+	}
 
-    public void OnSelect(BaseEventData eventData) {
-        toggle.isOn = true;
-        bookGridParent.pagesTab.LoadPages(this);
-    }
+	public void OnSelect(BaseEventData eventData) {
+		toggle.isOn = true;
+		bookGridParent.pagesTab.LoadPages(this);
+	}
 
-    public void OnSubmit(BaseEventData eventData) {
-        eventData.Use();
-        bookGridParent.OpenBook(this);
-    }
+	public void OnSubmit(BaseEventData eventData) {
+		eventData.Use();
+		bookGridParent.OpenBook(this);
+	}
 
-    public void EnableToggle(bool b) {
-        toggle.enabled = b;
-    }
+	public void EnableToggle(bool b) {
+		toggle.enabled = b;
+	}
 }

@@ -25,7 +25,6 @@ namespace UnityEngine {
 		// one frame: Start, Update, coroutines, then the deferred destroys
 		public static void Frame( float dt = 1 / 60f ) {
 			Time.frameCount++;
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			foreach( Behaviour b in Scripts() ) {
 				if( !b.started && Runs( b ) ) {

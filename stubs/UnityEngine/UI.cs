@@ -110,17 +110,15 @@ namespace UnityEngine.UI {
 
 	public class Toggle : Selectable {
 		public Graphic graphic;
+		public ToggleGroup group;
 		private bool on;
-		private ToggleGroup toggleGroup;
-
-		public ToggleGroup group { get { return toggleGroup; } set { toggleGroup = value; } }
 
 		// turning one on turns the rest of its group off
 		public bool isOn {
 			get { return on; }
 			set {
 				on = value;
-				if( on && toggleGroup != null ) toggleGroup.TurnOthersOff( this );
+				if( on && group != null ) group.TurnOthersOff( this );
 			}
 		}
 	}
