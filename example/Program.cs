@@ -44,6 +44,15 @@ public static class Program {
 		Say( "Z, Shift: back to the pause tab, selected " + Selected() );
 		Press( KeyCode.Space );
 		Say( "Space on Resume: time scale " + Time.timeScale );
+		Press( KeyCode.RightArrow );
+		Say( "Right: the grid's focus moves to " + Focused() );
+
+		//the lost pages browser is opened apart from the menu
+		MainScene.lostPages.SetActive( true );
+		Say( "lost pages: " + LostPagesUI.Instance.bookInfo.text );
+		Press( KeyCode.Space );
+		Say( "Space: the first page reads \"" + LostPagesUI.Instance.pageInfo.text + "\"" );
+		MainScene.lostPages.SetActive( false );
 
 		//the pointer moves the selection, as a mouse would
 		Press( KeyCode.Escape );
@@ -70,6 +79,14 @@ public static class Program {
 	static string Selected() {
 		GameObject selected = EventSystem.current.currentSelectedGameObject;
 		return selected ? selected.name : "nothing";
+	}
+
+	static string Focused() {
+		Transform grid = MainScene.grid.transform;
+		for( int i = 0; i < grid.childCount; i++ ) {
+			if( grid.GetChild( i ).GetComponent<UIGridCell>().hasFocus ) return grid.GetChild( i ).name;
+		}
+		return "nothing";
 	}
 
 	static void Say( string line ) {
