@@ -14,7 +14,6 @@ namespace UnityEngine {
 		public static implicit operator Vector2( Vector3 v ) { return new Vector2( v.x, v.y ); }
 		public static implicit operator Vector3( Vector2 v ) { return new Vector3( v.x, v.y, 0 ); }
 		public static Vector2 Scale( Vector2 a, Vector2 b ) { return new Vector2( a.x * b.x, a.y * b.y ); }
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3 {
@@ -33,7 +32,6 @@ namespace UnityEngine {
 			float dist = d.magnitude;
 			return dist <= maxDelta || dist == 0 ? target : current + d * ( maxDelta / dist );
 		}
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Color {
