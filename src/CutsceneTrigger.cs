@@ -47,6 +47,8 @@ public class CutsceneTrigger : MonoBehaviour {
 	}
 
 	void startCutscene() {
+		// the assigned animator runs again now the cutscene starts
+		anim.speed = 1;
 		GameObject cutscene;
 		if (cutscenePrefab) {
 			cutscene = Object.Instantiate( cutscenePrefab ) as GameObject;

@@ -29,8 +29,8 @@ public class FinalNumber : MonoBehaviour
 
 		if( storedNumber == -1 )
 		{
-			// Repeat by 10^5 keeps the value in 0..99999, so at most five digits.
-			storedNumber = (int) Mathf.Repeat( Random.Range(0,(int)Mathf.Pow(10,10)), Mathf.Pow(10,5) );
+			// Range's upper bound 10^5 is left out, so the value is in 0..99999, at most five digits.
+			storedNumber = Random.Range(0,(int)Mathf.Pow(10,5));
 			SaveMgr.Instance.SetInt( "FinalNumber", storedNumber );
 		}
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 /// <summary>
 /// Builds all area maps from the XML asset on Awake, keyed by name.
 /// </summary>
@@ -23,9 +24,8 @@ public class MapMgr : MonoBehaviour {
 			// A missing attribute throws here and stops loading of every later map.
 			string mapName = node.Attributes.GetNamedItem( "Name" ).InnerText;
 			string mapImageName = node.Attributes.GetNamedItem( "ImagePath" ).InnerText;
-			// float.Parse uses the current culture, so numbers with a dot may fail to parse where
-			// the decimal separator is a comma.
-			Vector2 size = new Vector2( float.Parse( node.Attributes.GetNamedItem( "SizeX" ).InnerText ), float.Parse( node.Attributes.GetNamedItem( "SizeY" ).InnerText ) );
+			// numbers are read with a dot whatever the system's culture
+			Vector2 size = new Vector2( float.Parse( node.Attributes.GetNamedItem( "SizeX" ).InnerText, CultureInfo.InvariantCulture ), float.Parse( node.Attributes.GetNamedItem( "SizeY" ).InnerText, CultureInfo.InvariantCulture ) );
 
 			AreaMap map = new AreaMap();
 			map.LoadData( mapName, mapImageName, size );
@@ -46,7 +46,7 @@ public class MapMgr : MonoBehaviour {
 						break;
 				}
 				string objectName = (markNode.Attributes.GetNamedItem( "Name" ).InnerText);
-				Vector2 position = new Vector2( float.Parse( markNode.Attributes.GetNamedItem( "PosX" ).InnerText ), float.Parse( markNode.Attributes.GetNamedItem( "PosY" ).InnerText ) );
+				Vector2 position = new Vector2( float.Parse( markNode.Attributes.GetNamedItem( "PosX" ).InnerText, CultureInfo.InvariantCulture ), float.Parse( markNode.Attributes.GetNamedItem( "PosY" ).InnerText, CultureInfo.InvariantCulture ) );
 
 				MapMarker marker = new MapMarker();
 				marker.LoadData( type, position, objectName );

@@ -58,12 +58,12 @@ public class MovingPlatform : SwitchTarget
     }
 
 	/// <summary>
-	/// Stores whatever is touching, from any side; bodies without a Rigidbody2D are added as null.
+	/// Stores whatever is touching, from any side; bodies without a Rigidbody2D are left out.
 	/// </summary>
 	void OnCollisionEnter2D( Collision2D col ){
 		Rigidbody2D rb = col.gameObject.GetComponent<Rigidbody2D>();
 		//if the rb isn't already riding, add it
-		if( !riders.Contains( rb ) )
+		if( rb != null && !riders.Contains( rb ) )
 			riders.Add( rb );
 	}
 

@@ -75,11 +75,18 @@ public class Utl : MonoBehaviour {
 	// P holds the coefficients of 0 = A * t³ + B * t² + C * t + D
 	private static float[] CubicRoots(float[] P) {
 
-		// a is the divisor below, so the leading coefficient must be nonzero.
 		float a = P[0];
 		float b = P[1];
 		float c = P[2];
 		float d = P[3];
+
+		// with no cubic term the roots are those of the quadratic or the line; -1 fills the rest
+		if (a == 0) {
+			float disc = c * c - 4 * b * d;
+			if (b != 0 && disc >= 0)
+				return new float[] { (-c + Mathf.Sqrt (disc)) / (2 * b), (-c - Mathf.Sqrt (disc)) / (2 * b), -1 };
+			return new float[] { (b == 0 && c != 0) ? -d / c : -1, -1, -1 };
+		}
 
 		float I = b/a;
 		float J = c/a;

@@ -113,6 +113,7 @@ public class LevelTests {
 		GameObject rider = World.Body( "rider" ).gameObject;
 		rider.AddComponent<Rigidbody2D>();
 		float boarded = go.transform.position.x;
+		go.SendMessage( "OnCollisionEnter2D", new Collision2D { gameObject = World.Body( "ground" ).gameObject } );
 		go.SendMessage( "OnCollisionEnter2D", new Collision2D { gameObject = rider } );
 		World.Frames( 30 );
 		Assert.Equal( 5, go.transform.position.x, 2 );
@@ -162,6 +163,7 @@ public class LevelTests {
 		go.SendMessage( "OnTriggerEnter2D" );
 		Assert.Contains( Host.objects, o => o.name == "intro(Clone)" );
 		Assert.Null( Camera.main.transform.parent );
+		Assert.Equal( 1, cutscene.anim.speed );
 	}
 
 	[Fact]
@@ -242,6 +244,9 @@ public class LevelTests {
 		List<float> hits = Utl.BezierLineIntersect( a, b, c, d, new Vector2( 1.5f, -1 ), new Vector2( 1.5f, 2 ) );
 		Assert.Equal( 0.5f, Assert.Single( hits ), 3 );
 		Assert.Empty( Utl.BezierLineIntersect( a, b, c, d, new Vector2( 1.5f, 2 ), new Vector2( 1.5f, 3 ) ) );
+		// evenly spaced on a line: no cubic term
+		hits = Utl.BezierLineIntersect( a, new Vector2( 1, 0 ), new Vector2( 2, 0 ), d, new Vector2( 1.5f, -1 ), new Vector2( 1.5f, 2 ) );
+		Assert.Equal( 0.5f, Assert.Single( hits ), 3 );
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -35,12 +36,19 @@ public class MapTests {
 	}
 
 	[Fact]
-	public void UnknownMarkerTypeReadsAsCheckpoint() {
+	public void UnknownMarkerTypeReadsAsCheckpointAndNumbersReadWithDot() {
 		World.Load();
 		GameObject go = World.Piece( "maps" );
 		go.SetActive( false );
-		go.AddComponent<MapMgr>().mapData = new TextAsset( "<Maps><Map Name='M' ImagePath='none' SizeX='10' SizeY='10'><Marker Type='door' Name='d' PosX='1' PosY='2' /></Map></Maps>" );
-		go.SetActive( true );
+		go.AddComponent<MapMgr>().mapData = new TextAsset( "<Maps><Map Name='M' ImagePath='none' SizeX='10' SizeY='10'><Marker Type='door' Name='d' PosX='1.5' PosY='2' /></Map></Maps>" );
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo( "de-DE" );
+		try {
+			go.SetActive( true );
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+		Assert.Equal( new Vector2( 0.15f, 0.2f ), MapMgr.Instance.GetMap( "M" ).GetMarkerPos( 0 ) );
 		Assert.Equal( MarkerType.kCheckpoint, MapMgr.Instance.GetMap( "M" ).GetMarker( 0 ).GetMarkerType() );
 		Assert.Null( MapMgr.Instance.GetMap( "M" ).GetMapImage() );
 	}
