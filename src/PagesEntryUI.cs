@@ -10,7 +10,7 @@ public class PagesEntryUI : MonoBehaviour {
 
     private Toggle toggle;
 
-    private PagesUI dataLogParent;
+    private PagesUI pagesParent;
     private Page page;
 
     void Awake() {
@@ -19,7 +19,7 @@ public class PagesEntryUI : MonoBehaviour {
 
     public void SetData(Page page, PagesUI parent, ToggleGroup tg) {
         this.page = page;
-        dataLogParent = parent;
+        pagesParent = parent;
         toggle.group = tg;
     }
 
@@ -40,7 +40,7 @@ public class PagesEntryUI : MonoBehaviour {
         eventData.Use();
 
         toggle.isOn = true;
-        dataLogParent.SetContents(this);
+        pagesParent.SetContents(this);
     }
 
     public bool UpdateCollectedState() {
