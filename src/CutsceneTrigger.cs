@@ -51,7 +51,7 @@ public class CutsceneTrigger : MonoBehaviour {
 		anim.speed = 1;
 		GameObject cutscene;
 		if (cutscenePrefab) {
-			cutscene = Object.Instantiate( cutscenePrefab ) as GameObject;
+			cutscene = Object.Instantiate( cutscenePrefab );
 		} else {
 			cutscene = new GameObject("cutscene_object");
 		

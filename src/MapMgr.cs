@@ -45,7 +45,7 @@ public class MapMgr : MonoBehaviour {
 						type = MarkerType.kCheckpoint;
 						break;
 				}
-				string objectName = (markNode.Attributes.GetNamedItem( "Name" ).InnerText);
+				string objectName = markNode.Attributes.GetNamedItem( "Name" ).InnerText;
 				Vector2 position = new Vector2( float.Parse( markNode.Attributes.GetNamedItem( "PosX" ).InnerText, CultureInfo.InvariantCulture ), float.Parse( markNode.Attributes.GetNamedItem( "PosY" ).InnerText, CultureInfo.InvariantCulture ) );
 
 				MapMarker marker = new MapMarker();

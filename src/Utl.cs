@@ -22,7 +22,7 @@ public class Utl : MonoBehaviour {
 	public static List<float> BezierLineIntersect (Vector2 a, Vector2 b, Vector2 c, Vector2 d, Vector2 l1, Vector2 l2)
 	{
 
-		//find nrom
+		//find the line equation
 		float A, B, C;
 		// The line is written as A x + B y + C = 0. For l1=(0,0) and l2=(2,1): A=1, B=-2, C=0,
 		// giving x - 2y = 0.
@@ -135,7 +135,7 @@ public class Utl : MonoBehaviour {
 			imaginary = 0;
 		}
 
-		return(root);
+		return root;
 	}
 
 	//generates coefficient for the matrix for expressing bezier time coefficients.
@@ -179,7 +179,7 @@ public class Utl : MonoBehaviour {
 			}
 		}
 
-		return (maxTime);
+		return maxTime;
 	}
 
     public static bool IsPlayer(GameObject g) {
